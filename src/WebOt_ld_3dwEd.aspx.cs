@@ -174,7 +174,7 @@ public partial class member_WebOt_ld_3dwEd : System.Web.UI.Page
 
             ClsManage.SetMyConnection = myConnection;
 
-            // The checks run in a fixed order: content, then wager type, then total sum, then
+            // The checks run in a fixed order: content, then class totals, then total sum, then
             // recording. Each failure reloads the display and closes the connection before
             // returning, so the page still shows current data.
             if (!ClsManage.DataCheck(this.Page,mGameType, mCono, mUserId, mtmtypeStop, tmWagerContent))
@@ -183,7 +183,7 @@ public partial class member_WebOt_ld_3dwEd : System.Web.UI.Page
                 myConnection.Close();
                 return;
             }
-            if (!ClsManage.DataClassCheck(this.Page,mGameType, mCono, mUserId, tmWagerType))
+            if (!ClsManage.DataClassCheck(this.Page,mGameType, mCono, mUserId, tmClassid))
             {
                 loadShow();
                 myConnection.Close();

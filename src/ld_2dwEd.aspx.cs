@@ -59,15 +59,15 @@ public partial class member_WebOt_ld_2dwEd : System.Web.UI.Page
             // This fills every session-backed field used later, including the levels and rebate
             // figures passed on when bets are recorded.
             Dm_Data.Get_Page_Session(this.Page, mGameType,
-                out mWinno, out mWindate, out mCono, out mCoName,
-                out mUserId, out mMoneyName,
-                out mUserXynd, out mUserXyndyy,
-                out mClientIP_User,
-                out mUserLevel, out mUserLevelPl,
-                out mOtMessage,
-                out mPlayStop,
-                out mtmtypeStop,
-                out mPercentNumD, out mPercentNumC, out mPercentNumB, out mPercentNumA);
+                ref mWinno, ref mWindate, ref mCono, ref mCoName,
+                ref mUserId, ref mMoneyName,
+                ref mUserXynd, ref mUserXyndyy,
+                ref mClientIP_User,
+                ref mUserLevel, ref mUserLevelPl,
+                ref mOtMessage,
+                ref mPlayStop,
+                ref mtmtypeStop,
+                ref mPercentNumD, ref mPercentNumC, ref mPercentNumB, ref mPercentNumA);
             WebPageFoot1.CoName = Session["coName"].ToString();
             mSysNowDt = ClsGetNow.GetNowTimeZone(Application["TimeZone"].ToString()).ToString("yyyy-MM-dd HH:mm:ss:Ms");// ok
 
@@ -191,8 +191,8 @@ public partial class member_WebOt_ld_2dwEd : System.Web.UI.Page
             // one for the per-class check, one for recording the bets, plus the summed stake used
             // against the balance. Each check below gets only its own piece.
             Dm_Data.WagerSplit(WagerTxt.Value, mtmtypeStop,
-            out strSqlTypeOne1,
-            out strSqlTypeOne2, out strSqlTypeOne3, out strSqlTypeOneGold, out arrList);
+            ref strSqlTypeOne1,
+            ref strSqlTypeOne2, ref strSqlTypeOne3, ref strSqlTypeOneGold, ref arrList);
             // 连线资料库
             myConnection.Open();
 
