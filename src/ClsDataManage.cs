@@ -25,7 +25,8 @@ public class ClsDataManage
         " FROM tmclass c WHERE c.GameType = ? AND c.cono = ? AND ";
 
     /// <summary>
-    /// The callers hand in the site's time zone; DataButton is given it again where it counts.
+    /// The callers hand in the site's time zone; nothing here depends on it (a submit's time
+    /// comes with the submit).
     /// </summary>
     public ClsDataManage(string vTimeZone)
     {
