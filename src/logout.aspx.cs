@@ -10,6 +10,8 @@ using System.Data.OleDb;
 /// </summary>
 public partial class member_app_logout : System.Web.UI.Page
 {
+    private static readonly string[] mGameTypes = { "TM", "D3", "P3" };
+
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!IsPostBack)
@@ -54,7 +56,7 @@ public partial class member_app_logout : System.Web.UI.Page
             Session["UserTmXynd"] = myReader["Xynd"].ToString();
             Session["UserTmXyndyy"] = myReader["Xyndyy"].ToString();
             ClsPlayStop mClsPlayStop = new ClsPlayStop();
-            foreach (string mGameType in new string[] { "TM", "D3", "P3" })
+            foreach (string mGameType in mGameTypes)
             {
                 Session["User" + mGameType + "Level"] = myReader["UserLevel"].ToString();
                 // The select-list piece that the odds queries paste in: the odds of this level.
@@ -65,7 +67,7 @@ public partial class member_app_logout : System.Web.UI.Page
                 }
             }
             myReader.Close();
-            foreach (string mGameType in new string[] { "TM", "D3", "P3" })
+            foreach (string mGameType in mGameTypes)
             {
                 mClsPlayStop.RefreshSessionStop(this.Page, mCono, Application["TimeZone"].ToString(), myConnection, "tmwinend", mGameType);
             }
