@@ -50,10 +50,14 @@ public partial class member_WebOt_LT_result : System.Web.UI.Page
 
 
             myConnection.Open();
-
+            try
+            {
                 ImageShow(NowPage);
-
-            myConnection.Close();
+            }
+            finally
+            {
+                myConnection.Close();
+            }
            
         }
 
@@ -108,7 +112,7 @@ public partial class member_WebOt_LT_result : System.Web.UI.Page
 
         a_adapt.Fill(a_ds, "TmNoKJ");
 
-        double A_totalSum = a_ds.Tables["TmNoKJ"].Rows.Count / (PageRow * PageCol) + 1;
+        double A_totalSum = (a_ds.Tables["TmNoKJ"].Rows.Count + PageRow * PageCol - 1) / (PageRow * PageCol);
 
         if (!this.Page.IsPostBack)
         {

@@ -2,7 +2,7 @@
 // that they rest on.
 import { test } from 'node:test';
 import assert from 'node:assert/strict';
-import { SITE, WEBOT, memberPage, newPage, sql, text } from './site.mjs';
+import { SITE, WEBOT, memberPage, newPage, sql, text, connections } from './site.mjs';
 
 const texts = (page, ids) => Promise.all(ids.map((id) => text(page, id)));
 const tab = (page, id) => page.getAttribute('#' + id, 'class');
@@ -82,6 +82,7 @@ test('LT_result: the page picker opens the second page; CoNo shows a company wit
     assert.equal(await guest.locator('#TableA tr').count(), 6);
     await guest.goto(WEBOT + 'LT_result.aspx?GameType=TM');
     assert.equal(guest.url(), SITE + '/member/app/logout.aspx');
+    assert.equal(await connections(), 0);
 });
 
 test('a draw past its closing time hides the table', async () => {

@@ -17,6 +17,13 @@ export function sql(query) {
     return mariadb(['-N', '-B', 'lottery', '-e', query]).trim();
 }
 
+// The site's open database connections, once any that are closing have gone.
+export async function connections() {
+    const count = () => Number(sql("SELECT COUNT(*) FROM information_schema.processlist WHERE USER = 'lottery'"));
+    for (let i = 0; i < 20 && count() > 0; i++) await new Promise((resolve) => setTimeout(resolve, 100));
+    return count();
+}
+
 let browser;
 // Each test file gets one browser, and each test a database loaded afresh from db/site.sql.
 before(async () => {
