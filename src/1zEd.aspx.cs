@@ -132,11 +132,11 @@ public partial class member_WebOt_ld_1zEd : System.Web.UI.Page
         {
             // Quotes and line breaks are removed from the message so it cannot end the script
             // string literal early.
-            Response.Write("<script>alert('提示信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (System.Exception err)
         {
-            Response.Write("<script>alert('错误信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }
 
@@ -159,11 +159,11 @@ public partial class member_WebOt_ld_1zEd : System.Web.UI.Page
         }
         catch (System.Data.OleDb.OleDbException err)
         {
-            Response.Write("<script>alert('提示信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (System.Exception err)
         {
-            Response.Write("<script>alert('错误信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }
 
@@ -173,7 +173,7 @@ public partial class member_WebOt_ld_1zEd : System.Web.UI.Page
     protected void ButOk_Click(object sender, System.EventArgs e)
     {
         // Any failure is caught and shown as a browser alert, so no exception reaches the runtime;
-        // the connection may stay open after an error.
+        // the connection is closed after an error too.
         try
         {
             string vMessage = "";
@@ -271,11 +271,15 @@ public partial class member_WebOt_ld_1zEd : System.Web.UI.Page
         }
         catch (System.Data.OleDb.OleDbException err)
         {
-            Response.Write("<script>alert('提示信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (System.Exception err)
         {
-            Response.Write("<script>alert('错误信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
+        }
+        finally
+        {
+            myConnection.Close();
         }
     }
 }

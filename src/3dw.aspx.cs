@@ -111,11 +111,11 @@ public partial class member_WebOt_ld_3dw : System.Web.UI.Page
         {
             // Quotes and CRLF pairs are replaced so the message cannot end the script's string
             // literal.
-            Response.Write("<script>alert('提示信息！ " + (MyError.Message.ToString()).Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode((MyError.Message.ToString()).Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (System.Exception ex)
         {
-            Response.Write("<script>alert('错误信息！ " + (ex.Message.ToString()).Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode((ex.Message.ToString()).Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }
     /// <summary>
@@ -140,11 +140,11 @@ public partial class member_WebOt_ld_3dw : System.Web.UI.Page
         }
         catch (System.Data.OleDb.OleDbException MyError)
         {
-            Response.Write("<script>alert('提示信息！ " + (MyError.Message.ToString()).Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode((MyError.Message.ToString()).Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (System.Exception ex)
         {
-            Response.Write("<script>alert('错误信息！ " + (ex.Message.ToString()).Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode((ex.Message.ToString()).Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }
 }

@@ -30,11 +30,17 @@ public class SystemItemClass
         {
             OleDbConnection myConnection = new OleDbConnection(SqlConn);
             myConnection.Open();
-            OleDbCommand myCommand = new OleDbCommand("SELECT COUNT(*) FROM member WHERE UserId = ? AND CoNo = ? AND UserStop <> '1'", myConnection);
-            myCommand.Parameters.AddWithValue("?", vPage.Session["UserId"].ToString());
-            myCommand.Parameters.AddWithValue("?", Convert.ToString(vPage.Session["CoNo"]));
-            mPass = Convert.ToInt32(myCommand.ExecuteScalar()) > 0;
-            myConnection.Close();
+            try
+            {
+                OleDbCommand myCommand = new OleDbCommand("SELECT COUNT(*) FROM member WHERE UserId = ? AND CoNo = ? AND UserStop <> '1'", myConnection);
+                myCommand.Parameters.AddWithValue("?", vPage.Session["UserId"].ToString());
+                myCommand.Parameters.AddWithValue("?", Convert.ToString(vPage.Session["CoNo"]));
+                mPass = Convert.ToInt32(myCommand.ExecuteScalar()) > 0;
+            }
+            finally
+            {
+                myConnection.Close();
+            }
         }
         if (!mPass)
         {

@@ -223,11 +223,11 @@ public class member_WebOt_ld_4HsEd : System.Web.UI.Page
         {
             // Apostrophes and CRLF pairs are replaced with spaces so the message cannot end the
             // alert string or split the script line.
-            Response.Write("<script>alert('提示信息！ " + Err.Message.ToString().Replace("\'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(Err.Message.ToString().Replace("\'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception Err)
         {
-            Response.Write("<script>alert('错误信息！ " + Err.Message.ToString().Replace("\'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(Err.Message.ToString().Replace("\'", " ").Replace("\r\n", " ")) + "')</script>");
 
         }
     }
@@ -251,11 +251,11 @@ public class member_WebOt_ld_4HsEd : System.Web.UI.Page
         }
         catch (OleDbException Err)
         {
-            Response.Write("<script>alert('提示信息！ " + Err.Message.ToString().Replace("\'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(Err.Message.ToString().Replace("\'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception Err)
         {
-            Response.Write("<script>alert('错误信息！ " + Err.Message.ToString().Replace("\'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(Err.Message.ToString().Replace("\'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }
 
@@ -360,11 +360,15 @@ public class member_WebOt_ld_4HsEd : System.Web.UI.Page
         }
         catch (OleDbException Err)
         {
-            Response.Write("<script>alert('提示信息！ " + Err.Message.ToString().Replace("\'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(Err.Message.ToString().Replace("\'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception Err)
         {
-            Response.Write("<script>alert('错误信息！ " + Err.Message.ToString().Replace("\'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(Err.Message.ToString().Replace("\'", " ").Replace("\r\n", " ")) + "')</script>");
+        }
+        finally
+        {
+            myConnection.Close();
         }
     }
 }

@@ -285,13 +285,13 @@ public partial class member_WebOt_ld_2dw : System.Web.UI.Page, System.Web.Sessio
         catch (OleDbException ex)
         {
             // Single quotes and CRLF pairs are replaced with spaces so the message cannot end the
-            // JavaScript string literal or break the line inside alert(). A lone "\n" is not
-            // replaced. Database errors get the "提示信息" prefix and all other errors get "错误信息".
-            Response.Write("<script>alert('提示信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            // JavaScript string literal or break the line inside alert(); what is left, such as a
+            // lone "\n", is escaped for the literal. Database errors get the "提示信息" prefix and all other errors get "错误信息".
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception ex)
         {
-            Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }
 
@@ -323,11 +323,11 @@ public partial class member_WebOt_ld_2dw : System.Web.UI.Page, System.Web.Sessio
         }
         catch (OleDbException ex)
         {
-            Response.Write("<script>alert('提示信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception ex)
         {
-            Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }
 

@@ -126,11 +126,11 @@ public partial class member_WebOt_ld_2z : System.Web.UI.Page
             }
             catch (OleDbException err)
             {
-                Response.Write("<script>alert('提示信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+                Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
             }
             catch (Exception err)
             {
-                Response.Write("<script>alert('错误信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+                Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
             }
 
     }
@@ -198,11 +198,11 @@ public partial class member_WebOt_ld_2z : System.Web.UI.Page
         }
         catch (OleDbException err)
         {
-            Response.Write("<script>alert('提示信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception err)
         {
-            Response.Write("<script>alert('错误信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
 
 

@@ -111,11 +111,11 @@ public partial class member_WebOt_ld_3dwEd : System.Web.UI.Page
         {
             // Quotes and line breaks are replaced so the database message cannot end the alert's
             // string literal early.
-            Response.Write("<script>alert('提示信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception err)
         {
-            Response.Write("<script>alert('错误信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }//end page load
     private void loadShow()
@@ -133,11 +133,11 @@ public partial class member_WebOt_ld_3dwEd : System.Web.UI.Page
         }
         catch (OleDbException err)
         {
-            Response.Write("<script>alert('提示信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception err)
         {
-            Response.Write("<script>alert('错误信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }//loadShow
     protected void ButOk_Click(object sender, System.EventArgs e)
@@ -226,11 +226,15 @@ public partial class member_WebOt_ld_3dwEd : System.Web.UI.Page
         }
         catch (OleDbException err)
         {
-            Response.Write("<script>alert('提示信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception err)
         {
-            Response.Write("<script>alert('错误信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
+        }
+        finally
+        {
+            myConnection.Close();
         }
     }//end ButOk
 }

@@ -120,11 +120,11 @@ public partial class member_WebOt_ld_1z : System.Web.UI.Page
         }
         catch (OleDbException Error_MySql)
         {
-            Response.Write("<script>alert('提示信息！ " + Error_MySql.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(Error_MySql.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception Error_System)
         {
-            Response.Write("<script>alert('错误信息！ " + Error_System.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(Error_System.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }
     private void loadShow()
@@ -144,11 +144,11 @@ public partial class member_WebOt_ld_1z : System.Web.UI.Page
         }
         catch (OleDbException Error_MySql)
         {
-            Response.Write("<script>alert('提示信息！ " + Error_MySql.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(Error_MySql.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception Error_System)
         {
-            Response.Write("<script>alert('错误信息！ " + Error_System.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(Error_System.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }
 }

@@ -125,11 +125,11 @@ public partial class member_WebOt_ld_2dwEd : System.Web.UI.Page
         {
             // Single quotes and line breaks are replaced so the message cannot end the alert
             // string literal early.
-            Response.Write("<script>alert('提示信息！ " + Ole_err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(Ole_err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception err)
         {
-            Response.Write("<script>alert('错误信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }//end pade Load
     //
@@ -151,11 +151,11 @@ public partial class member_WebOt_ld_2dwEd : System.Web.UI.Page
         }//end try
         catch (OleDbException Ole_err)
         {
-            Response.Write("<script>alert('提示信息！ " + Ole_err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(Ole_err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception err)
         {
-            Response.Write("<script>alert('错误信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }
     //送出下注功能函数
@@ -268,11 +268,15 @@ public partial class member_WebOt_ld_2dwEd : System.Web.UI.Page
         }
         catch (OleDbException Ole_err)
         {
-            Response.Write("<script>alert('提示信息！ " + Ole_err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(Ole_err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception err)
         {
-            Response.Write("<script>alert('错误信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
+        }
+        finally
+        {
+            myConnection.Close();
         }
     }//end Function
 }

@@ -96,11 +96,11 @@ public partial class member_WebOt_ld_2zEd : System.Web.UI.Page
         }
         catch (OleDbException ex)
         {
-            Response.Write("<script>alert('提示信息！ " + ex.Message.ToString().Replace("'", " ").Replace(System.Environment.NewLine, " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + System.Web.HttpUtility.JavaScriptStringEncode(ex.Message.ToString().Replace("'", " ").Replace(System.Environment.NewLine, " ")) + " ')</script>");
         }
         catch (Exception exx)
         {
-            Response.Write("<script>alert('错误信息！ " + exx.Message.ToString().Replace("'", " ").Replace(System.Environment.NewLine, " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + System.Web.HttpUtility.JavaScriptStringEncode(exx.Message.ToString().Replace("'", " ").Replace(System.Environment.NewLine, " ")) + "')</script>");
         }
 
     }
@@ -122,11 +122,11 @@ public partial class member_WebOt_ld_2zEd : System.Web.UI.Page
         }
         catch (OleDbException ex)
         {
-            Response.Write("<script>alert('提示信息！ " + ex.Message.ToString().Replace("'", " ").Replace(System.Environment.NewLine, " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + System.Web.HttpUtility.JavaScriptStringEncode(ex.Message.ToString().Replace("'", " ").Replace(System.Environment.NewLine, " ")) + " ')</script>");
         }
         catch (Exception exx)
         {
-            Response.Write("<script>alert('错误信息！ " + exx.Message.ToString().Replace("'", " ").Replace(System.Environment.NewLine, " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + System.Web.HttpUtility.JavaScriptStringEncode(exx.Message.ToString().Replace("'", " ").Replace(System.Environment.NewLine, " ")) + "')</script>");
         }
     }
     protected void ButOk_Click(object sender, EventArgs e)
@@ -205,11 +205,15 @@ public partial class member_WebOt_ld_2zEd : System.Web.UI.Page
         }
         catch (OleDbException ex)
         {
-            Response.Write("<script>alert('提示信息！ " + ex.Message.ToString().Replace("'", " ").Replace(System.Environment.NewLine, " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + System.Web.HttpUtility.JavaScriptStringEncode(ex.Message.ToString().Replace("'", " ").Replace(System.Environment.NewLine, " ")) + " ')</script>");
         }
         catch (Exception exx)
         {
-            Response.Write("<script>alert('错误信息！ " + exx.Message.ToString().Replace("'", " ").Replace(System.Environment.NewLine, " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + System.Web.HttpUtility.JavaScriptStringEncode(exx.Message.ToString().Replace("'", " ").Replace(System.Environment.NewLine, " ")) + "')</script>");
+        }
+        finally
+        {
+            myConnection.Close();
         }
     }
 

@@ -118,11 +118,11 @@ public partial class member_WebOt_ld_3zEd : System.Web.UI.Page
         {
             // Quotes and line breaks are replaced by spaces so the message cannot close the
             // JavaScript string inside alert().
-            Response.Write("<script>alert('提示信息！ " + myOleDbException.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(myOleDbException.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception myException)
         {
-            Response.Write("<script>alert('错误信息！ " + myException.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(myException.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
 
     }
@@ -145,11 +145,11 @@ public partial class member_WebOt_ld_3zEd : System.Web.UI.Page
         }
         catch (OleDbException myOleDbException)
         {
-            Response.Write("<script>alert('提示信息！ " + myOleDbException.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(myOleDbException.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception myException)
         {
-            Response.Write("<script>alert('错误信息！ " + myException.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(myException.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
 
     }
@@ -251,11 +251,15 @@ public partial class member_WebOt_ld_3zEd : System.Web.UI.Page
         }
         catch (OleDbException myOleDbException)
         {
-            Response.Write("<script>alert('提示信息！ " + myOleDbException.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(myOleDbException.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception myException)
         {
-            Response.Write("<script>alert('错误信息！ " + myException.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(myException.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
+        }
+        finally
+        {
+            myConnection.Close();
         }
     }
 }

@@ -84,11 +84,11 @@ public partial class member_WebOt_ld_4Ds : System.Web.UI.Page
         }
         catch (OleDbException err)
         {
-            Response.Write("<script>alert('提示信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception Err)
         {
-            Response.Write("<script>alert('错误信息！ " + Err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(Err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }
     private void tmplshow(string vtmClassId)
@@ -126,11 +126,11 @@ public partial class member_WebOt_ld_4Ds : System.Web.UI.Page
         }
         catch (OleDbException err)
         {
-            Response.Write("<script>alert('提示信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception Err)
         {
-            Response.Write("<script>alert('错误信息！ " + Err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(Err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }
 }

@@ -98,11 +98,11 @@ public partial class member_WebOt_ld_4DsEd : System.Web.UI.Page
         }
         catch (OleDbException Error_MySql)
         {
-            Response.Write("<script>alert('提示信息！ " + Error_MySql.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(Error_MySql.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception Error_System)
         {
-            Response.Write("<script>alert('错误信息！ " + Error_System.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(Error_System.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }
     private void loadShow()
@@ -120,11 +120,11 @@ public partial class member_WebOt_ld_4DsEd : System.Web.UI.Page
         }
         catch (OleDbException Error_MySql)
         {
-            Response.Write("<script>alert('提示信息！ " + Error_MySql.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(Error_MySql.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception Error_System)
         {
-            Response.Write("<script>alert('错误信息！ " + Error_System.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(Error_System.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }
     protected void ButOk_Click(object sender, EventArgs e)
@@ -219,11 +219,15 @@ public partial class member_WebOt_ld_4DsEd : System.Web.UI.Page
         {
             // A database error anywhere in the submit becomes an alert, with quotes and CRLF
             // stripped to keep the script valid.
-            Response.Write("<script>alert('提示信息！ " + Error_MySql.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(Error_MySql.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception Error_System)
         {
-            Response.Write("<script>alert('错误信息！ " + Error_System.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(Error_System.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
+        }
+        finally
+        {
+            myConnection.Close();
         }
     }
 }

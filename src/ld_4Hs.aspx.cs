@@ -89,11 +89,11 @@ public partial class member_WebOt_ld_4Hs : System.Web.UI.Page
         }
         catch (OleDbException err)
         {
-            Response.Write("<script>alert('提示信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception Err)
         {
-            Response.Write("<script>alert('错误信息！ " + Err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(Err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }
 
@@ -112,12 +112,12 @@ public partial class member_WebOt_ld_4Hs : System.Web.UI.Page
         }
         catch (OleDbException err)
         {
-            Response.Write("<script>alert('提示信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
             return;
         }
         catch (Exception Err)
         {
-            Response.Write("<script>alert('错误信息！ " + Err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(Err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
             return;
         }
     }

@@ -122,11 +122,11 @@ public partial class member_WebOt_ld_HewsEd : System.Web.UI.Page
         }
         catch (OleDbException be)
         {
-            Response.Write("<script>alert('提示信息！ " + be.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(be.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception be)
         {
-            Response.Write("<script>alert('错误信息！ " + be.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(be.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }
     private void loadShow()
@@ -141,11 +141,11 @@ public partial class member_WebOt_ld_HewsEd : System.Web.UI.Page
         }
         catch (OleDbException be)
         {
-            Response.Write("<script>alert('提示信息！ " + be.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(be.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception be)
         {
-            Response.Write("<script>alert('错误信息！ " + be.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(be.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }
     protected void ButOk_Click(object sender, System.EventArgs e)//传送
@@ -230,11 +230,15 @@ public partial class member_WebOt_ld_HewsEd : System.Web.UI.Page
         }
         catch (OleDbException be)
         {
-            Response.Write("<script>alert('提示信息！ " + be.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(be.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception be)
         {
-            Response.Write("<script>alert('错误信息！ " + be.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(be.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
+        }
+        finally
+        {
+            myConnection.Close();
         }
     }
 }

@@ -105,11 +105,11 @@ public partial class member_WebOt_ld_KdEd : System.Web.UI.Page
         }
         catch (OleDbException be)
         {
-            Response.Write("<script>alert('提示信息！ " + be.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(be.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception be)
         {
-            Response.Write("<script>alert('错误信息！ " + be.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(be.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }
     private void loadShow()
@@ -124,11 +124,11 @@ public partial class member_WebOt_ld_KdEd : System.Web.UI.Page
         }
         catch (OleDbException be)
         {
-            Response.Write("<script>alert('提示信息！ " + be.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(be.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception be)
         {
-            Response.Write("<script>alert('错误信息！ " + be.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(be.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }
     protected void ButOk_Click(object sender, System.EventArgs e)//传送
@@ -213,11 +213,15 @@ public partial class member_WebOt_ld_KdEd : System.Web.UI.Page
         }
         catch (OleDbException be)
         {
-            Response.Write("<script>alert('提示信息！ " + be.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(be.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception be)
         {
-            Response.Write("<script>alert('错误信息！ " + be.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + HttpUtility.JavaScriptStringEncode(be.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
+        }
+        finally
+        {
+            myConnection.Close();
         }
     }
 }

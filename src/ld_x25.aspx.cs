@@ -190,11 +190,11 @@ public class member_WebOt_ld_Hews : System.Web.UI.Page, System.Web.SessionState.
         catch (OleDbException oleDBex)
         {
             // Quotes and CRLF become spaces so the message cannot end the alert string early.
-            Response.Write("<script>alert('提示信息！ " + oleDBex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + System.Web.HttpUtility.JavaScriptStringEncode(oleDBex.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception ex)
         {
-            Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + System.Web.HttpUtility.JavaScriptStringEncode(ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }
 
@@ -215,11 +215,11 @@ public class member_WebOt_ld_Hews : System.Web.UI.Page, System.Web.SessionState.
         }
         catch (OleDbException oleDBex)
         {
-            Response.Write("<script>alert('提示信息！ " + oleDBex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + System.Web.HttpUtility.JavaScriptStringEncode(oleDBex.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception ex)
         {
-            Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + System.Web.HttpUtility.JavaScriptStringEncode(ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }
 

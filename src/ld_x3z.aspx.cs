@@ -213,11 +213,11 @@ public class member_WebOt_ld_3z : System.Web.UI.Page, System.Web.SessionState.IR
         {
             // Quotes and CRLF in the message are turned into spaces so the alert string literal
             // stays intact.
-            Response.Write("<script>alert('提示信息！ " + oleDBex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + System.Web.HttpUtility.JavaScriptStringEncode(oleDBex.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception ex)
         {
-            Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + System.Web.HttpUtility.JavaScriptStringEncode(ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }
 
@@ -241,11 +241,11 @@ public class member_WebOt_ld_3z : System.Web.UI.Page, System.Web.SessionState.IR
         }
         catch (OleDbException oleDBex)
         {
-            Response.Write("<script>alert('提示信息！ " + oleDBex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + System.Web.HttpUtility.JavaScriptStringEncode(oleDBex.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
         }
         catch (Exception ex)
         {
-            Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            Response.Write("<script>alert('错误信息！ " + System.Web.HttpUtility.JavaScriptStringEncode(ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + "')</script>");
         }
     }
 }

@@ -24,6 +24,7 @@ public partial class member_app_logout : System.Web.UI.Page
 
     protected void ButLogin_Click(object sender, EventArgs e)
     {
+        OleDbConnection myConnection = null;
         try
         {
             if (TxtUserId.Text.Trim() == "" || TxtPassword.Text == "")
@@ -31,7 +32,7 @@ public partial class member_app_logout : System.Web.UI.Page
                 LabMessage.Text = "请输入帐号及密码！";
                 return;
             }
-            OleDbConnection myConnection = new OleDbConnection(Application["MySqlConn"].ToString());
+            myConnection = new OleDbConnection(Application["MySqlConn"].ToString());
             myConnection.Open();
             OleDbCommand myCommand = new OleDbCommand("SELECT m.UserId, m.CoNo, m.UserLevel, m.Xynd, m.Xyndyy," +
                 " m.PercentNumA, m.PercentNumB, m.PercentNumC, m.PercentNumD, c.CoName, c.MoneyName, c.OtMessage" +
@@ -77,7 +78,14 @@ public partial class member_app_logout : System.Web.UI.Page
         }
         catch (OleDbException err)
         {
-            Response.Write("<script>alert('提示信息！ " + err.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
+            Response.Write("<script>alert('提示信息！ " + HttpUtility.JavaScriptStringEncode(err.Message.ToString().Replace("'", " ").Replace("\r\n", " ")) + " ')</script>");
+        }
+        finally
+        {
+            if (myConnection != null)
+            {
+                myConnection.Close();
+            }
         }
     }
 }

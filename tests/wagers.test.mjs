@@ -1,7 +1,7 @@
 // The wager pages: a submit through each page, then the rules that a submit rests on.
 import { test } from 'node:test';
 import assert from 'node:assert/strict';
-import { WEBOT, memberPage, submit, sql, text, SUCCESS } from './site.mjs';
+import { WEBOT, memberPage, submit, sql, text, connections, SUCCESS } from './site.mjs';
 
 const stored = () => sql('SELECT GameType, tmClassId, TmTypeCaption, WagerMoney, WagerPl FROM tmwager ORDER BY WagerId');
 const credit = () => sql("SELECT Xyndyy FROM member WHERE UserId = 'demo'");
@@ -26,6 +26,19 @@ for (const [path, amounts, rows] of [
         assert.equal(credit(), String(10000 - total));
     });
 }
+
+test('a database error in a submit is alerted, and each wager page closes its connection', async () => {
+    for (const path of ['ld_1zEd.aspx?GameType=D3', 'ld_2zEd.aspx?GameType=D3', 'ld_2dwEd.aspx?GameType=D3&classid=31',
+        'ld_3zEd.aspx?GameType=P3', 'ld_3dwEd.aspx?GameType=D3', 'ld_4HsEd.aspx?GameType=D3', 'ld_KdEd.aspx?GameType=TM',
+        'ld_HewsEd.aspx?GameType=D3&classid=26', 'ld_4DsEd.aspx?GameType=D3']) {
+        const page = await memberPage(path);
+        sql('RENAME TABLE tmwager TO tmwager_away');
+        await submit(page, { 3: 10 });
+        sql('RENAME TABLE tmwager_away TO tmwager');
+        assert.match(page.alerts.join(), /^提示信息！ .*tmwager/, path);
+        assert.equal(await connections(), 0, path);
+    }
+});
 
 // Submits the amounts on ld_1zEd (class 01 of D3) and checks that the alert says why it is
 // refused, that nothing is stored and that the credit stays as it was.
