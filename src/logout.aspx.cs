@@ -24,7 +24,7 @@ public partial class member_app_logout : System.Web.UI.Page
 
     protected void ButLogin_Click(object sender, EventArgs e)
     {
-        OleDbConnection myConnection = null;
+        OleDbConnection myConnection = new OleDbConnection(Application["MySqlConn"].ToString());
         try
         {
             if (TxtUserId.Text.Trim() == "" || TxtPassword.Text == "")
@@ -32,7 +32,6 @@ public partial class member_app_logout : System.Web.UI.Page
                 LabMessage.Text = "请输入帐号及密码！";
                 return;
             }
-            myConnection = new OleDbConnection(Application["MySqlConn"].ToString());
             myConnection.Open();
             OleDbCommand myCommand = new OleDbCommand("SELECT m.UserId, m.CoNo, m.UserLevel, m.Xynd, m.Xyndyy," +
                 " m.PercentNumA, m.PercentNumB, m.PercentNumC, m.PercentNumD, c.CoName, c.MoneyName, c.OtMessage" +
@@ -82,10 +81,7 @@ public partial class member_app_logout : System.Web.UI.Page
         }
         finally
         {
-            if (myConnection != null)
-            {
-                myConnection.Close();
-            }
+            myConnection.Close();
         }
     }
 }

@@ -6,7 +6,8 @@ import { WEBOT, memberPage, submit, sql, text, connections, SUCCESS } from './si
 const stored = () => sql('SELECT GameType, tmClassId, TmTypeCaption, WagerMoney, WagerPl FROM tmwager ORDER BY WagerId');
 const credit = () => sql("SELECT Xyndyy FROM member WHERE UserId = 'demo'");
 
-for (const [path, amounts, rows] of [
+// Each wager page but ld_1zEd, a wager typed into it and the rows it stores.
+const wagerPages = [
     ['ld_2zEd.aspx?GameType=D3', { 5: 10 }, ['D3\t02\t5\t10\t49.000']],
     ['ld_2dwEd.aspx?GameType=D3&classid=31', { 55: 10 }, ['D3\t31\t55\t10\t98.000']],
     ['ld_3zEd.aspx?GameType=P3', { 7: 10 }, ['P3\t03\t7\t10\t326.667']],
@@ -15,7 +16,8 @@ for (const [path, amounts, rows] of [
     ['ld_KdEd.aspx?GameType=TM', { 3: 10 }, ['TM\t21\t3\t10\t9.500']],
     ['ld_HewsEd.aspx?GameType=D3&classid=26', { 3: 10 }, ['D3\t26\t3\t10\t9.600']],
     ['ld_4DsEd.aspx?GameType=D3', { 12: 10, 1: 20 }, ['D3\t04\t12\t10\t1.950', 'D3\t41\t1\t20\t1.950']],
-]) {
+];
+for (const [path, amounts, rows] of wagerPages) {
     test(path.split('.')[0] + ' takes a wager typed into its boxes', async () => {
         const page = await memberPage(path);
         await submit(page, amounts);
@@ -28,9 +30,7 @@ for (const [path, amounts, rows] of [
 }
 
 test('a database error in a submit is alerted, and each wager page closes its connection', async () => {
-    for (const path of ['ld_1zEd.aspx?GameType=D3', 'ld_2zEd.aspx?GameType=D3', 'ld_2dwEd.aspx?GameType=D3&classid=31',
-        'ld_3zEd.aspx?GameType=P3', 'ld_3dwEd.aspx?GameType=D3', 'ld_4HsEd.aspx?GameType=D3', 'ld_KdEd.aspx?GameType=TM',
-        'ld_HewsEd.aspx?GameType=D3&classid=26', 'ld_4DsEd.aspx?GameType=D3']) {
+    for (const path of ['ld_1zEd.aspx?GameType=D3', ...wagerPages.map(([path]) => path)]) {
         const page = await memberPage(path);
         sql('RENAME TABLE tmwager TO tmwager_away');
         await submit(page, { 3: 10 });
